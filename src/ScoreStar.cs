@@ -1,0 +1,56 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class ScoreStar : MonoBehaviour {
+// Kelime içindeki skoru hesaplayan ve oluþan skorlara göre yýldýz ve text barýný ayarlayacak olan scriptimiz.
+	static ScoreStar instance;
+
+	public Image starSlot1; //kelimenin yanýndaki yýldýza eriþmek için
+	public Image starSlot2;
+	public Image starSlot3;
+	public Sprite slotImage; //boþ yýldýz slotu
+	public Sprite starImage; //yýldýz
+
+	static internal ScoreStar Instance{
+		get{
+			if(instance!=null){
+				return instance;
+			}
+			instance = FindObjectOfType(typeof(ScoreStar))as ScoreStar;
+			if(instance!=null){
+				return instance;
+			}
+			GameObject container = new GameObject("ScoreStar");
+			instance=container.AddComponent<ScoreStar>();
+			return instance;
+		}
+	}	
+
+	// Kelime altýna atanmýþ skor miktarýna göre "X kelimeden yanlýþ yerleþtirdiniz" text i caktivatýný ayarladýðýmýz fonksiyon
+	internal void OpenScoreText(){
+		// The star slots are only hidden here; OpenStarImages does not show them again.
+		UIManager.Instance.ScoreText.gameObject.SetActive (true);
+		starSlot1.gameObject.SetActive (false);
+		starSlot2.gameObject.SetActive (false);
+		starSlot3.gameObject.SetActive (false);
+	}
+	//Kelime altýna atanmýþ skor miktarýna göre "Star barýný" caktivatýný ayarladýðýmýz fonksiyon
+	internal void OpenStarImages(){
+		UIManager.Instance.ScoreText.gameObject.SetActive (false);
+	}
+
+	/// <summary>
+	/// Only counts 1 and 2 swap a slot to the filled star; any other count changes nothing.
+	/// </summary>
+	internal void SetNewStar(int starCount){
+		switch(starCount){
+		case 1:
+			starSlot1.sprite=starImage;
+			break;
+		case 2:
+			starSlot2.sprite=starImage;
+			break;
+		}
+	}
+
+}
