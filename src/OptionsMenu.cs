@@ -55,6 +55,14 @@ public class OptionsMenu : MonoBehaviour
         Uimanager = UIManager.Instance;
         panelStateMng = PanelStateManager.Instance;
     }
+    /// <summary>
+    /// The options panel's sound, language and music buttons are created once.
+    /// </summary>
+    private void Start()
+    {
+        CreatDinamicButton();
+    }
+
     void Update()
     {
         // On Android the back key arrives as KeyCode.Escape.
@@ -138,8 +146,7 @@ public class OptionsMenu : MonoBehaviour
 
     public void ChangeSound(GameObject soundButton)
     {
-        // Reads without a default, unlike SoundButton, which treats a missing key as 1.
-        if (CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("gameSound") == 1)
+        if (CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("gameSound", 1) == 1)
         {
             soundButton.GetComponent<Image>().sprite = musicOff;
             // AudioListener.volume is global, so this silences every audio source, not one.
@@ -159,7 +166,7 @@ public class OptionsMenu : MonoBehaviour
     void ChangeMusic(GameObject musicButton)
     {
         // Same toggle as ChangeSound, applied to the theme music source only.
-        if (CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("gameMusic") == 1)
+        if (CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("gameMusic", 1) == 1)
         {
             musicButton.GetComponent<Image>().sprite = themeMusicOff;
             themeMusic.volume = 0f;
@@ -203,7 +210,6 @@ public class OptionsMenu : MonoBehaviour
         }
 
         Button newButton = musicButton.GetComponent<Button>();
-        Uimanager.ButtonSoundOptionsPanel = newButton;
 
         newButton.onClick.AddListener(() => {
             ChangeMusic(musicButton);
@@ -230,8 +236,6 @@ public class OptionsMenu : MonoBehaviour
         }
 
         Button newButton = soundButton.GetComponent<Button>();
-        // MusicButton runs next in CreatDinamicButton and replaces this, so the field ends up
-        // holding the music button.
         Uimanager.ButtonSoundOptionsPanel = newButton;
 
         newButton.onClick.AddListener(() => {
