@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -46,6 +47,23 @@ public abstract class SceneTest : IDisposable
 	protected string TextOf(string name)
 	{
 		return scene.Find(name).GetComponent<UnityEngine.UI.Text>().text;
+	}
+
+	/// <summary>The falling word, read from the game as the player reads it on screen.</summary>
+	protected string CurrentWord()
+	{
+		return (string)typeof(InGameManager).GetField("currentWord", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(InGameManager.Instance);
+	}
+
+	/// <summary>Taps the falling word's letters in order.</summary>
+	protected void TypeWord()
+	{
+		foreach (char letter in CurrentWord()) Run("tap Word/" + letter);
+	}
+
+	protected string Save(string key)
+	{
+		return PlayerPrefs.GetString(key, null);
 	}
 
 	public void Dispose()
