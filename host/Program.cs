@@ -20,8 +20,17 @@ public static class Program
 		{
 			if (line.Trim().Length == 0 || line.StartsWith("#")) continue;
 			Console.WriteLine("> " + line);
-			if (!player.Run(line.Trim())) break;
+			try
+			{
+				if (!player.Run(line.Trim())) break;
+			}
+			catch (Exception e) when (e is FormatException || e is ArgumentException)
+			{
+				Console.WriteLine("bad argument: " + line);
+			}
 		}
+		// Unity writes PlayerPrefs when the application quits.
+		PlayerPrefs.Save();
 		return 0;
 	}
 }
