@@ -95,12 +95,6 @@ namespace UnityEngine
 		{
 			if (value is Object o && map.TryGetValue(o, out object mapped)) return mapped;
 			if (value is UnityEventBase e) return e.Copy();
-			if (value is Array a && typeof(Object).IsAssignableFrom(a.GetType().GetElementType()))
-			{
-				var n = (Array)a.Clone();
-				for (int i = 0; i < n.Length; i++) n.SetValue(Remap(n.GetValue(i), map), i);
-				return n;
-			}
 			return value;
 		}
 
@@ -178,14 +172,6 @@ namespace UnityEngine
 			return list;
 		}
 
-		/// <summary>Calls the named method on every behaviour of this object and its active children.</summary>
-		public void BroadcastMessage(string methodName, object argument)
-		{
-			foreach (GameObject g in SelfAndDescendants())
-				if (g.activeInHierarchy)
-					foreach (Component c in g.components.ToArray())
-						if (c is MonoBehaviour mb) Engine.Call(mb, methodName, argument);
-		}
 	}
 
 	public class Component : Object

@@ -76,8 +76,5 @@ namespace UnityEngine.UI
 		public string text = "";
 	}
 
-	public class Slider : Behaviour
-	{
-		public float value;
-	}
+	public class Slider : Behaviour { }
 }
