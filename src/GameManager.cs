@@ -154,8 +154,7 @@ public class GameManager : MonoBehaviour
 			stage++;
 			level = 1;
 		}
-		string record = ObscuredPrefs.GetString(stage + "" + level, "0 0 0 " + stage);
-		if (stage > 5 || record.Split(' ')[2] == "0") return;
+		if (stage > 5 || NextLevel.Instance.Record(stage, level)[2] == "0") return;
 		gameStateMan.CurrentCategoryState = (GameStateManager.CategoryStates)stage;
 		gameStateMan.CurrentLevelState = (GameStateManager.LevelStates)level;
 		uiManager.CloseGameOverPanel();

@@ -216,7 +216,7 @@ public class GameStateManager : MonoBehaviour
 	{
 		int stage = (int)CurrentCategoryState;
 		int level = (int)CurrentLevelState;
-		string[] old = ObscuredPrefs.GetString(stage + "" + level, "0 0 0 " + stage).Split(' ');
+		string[] old = NextLevel.Instance.Record(stage, level);
 		int bestStars = System.Math.Max(stars, System.Convert.ToInt32(old[0]));
 		int bestScore = System.Math.Max(gameManager.MyScore, System.Convert.ToInt32(old[1]));
 		ObscuredPrefs.SetString(stage + "" + level, bestStars + " " + bestScore + " " + 2 + " " + stage);
@@ -230,10 +230,9 @@ public class GameStateManager : MonoBehaviour
 		{
 			level++;
 		}
-		string nextKey = stage + "" + level;
-		if (stage < 5 && ObscuredPrefs.GetString(nextKey, "0 0 0 " + stage).Split(' ')[2] == "0")
+		if (stage < 5 && NextLevel.Instance.Record(stage, level)[2] == "0")
 		{
-			ObscuredPrefs.SetString(nextKey, 0 + " " + 0 + " " + 1 + " " + stage);
+			ObscuredPrefs.SetString(stage + "" + level, 0 + " " + 0 + " " + 1 + " " + stage);
 		}
 		ObscuredPrefs.Save();
 	}

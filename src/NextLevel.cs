@@ -29,9 +29,17 @@ public class NextLevel : MonoBehaviour
 		int stars = 0;
 		for (int level = 1; level <= 10; level++)
 		{
-			string record = ObscuredPrefs.GetString(stage + "" + level, "0 0 0 " + stage);
-			stars += System.Convert.ToInt32(record.Split(' ')[0]);
+			stars += System.Convert.ToInt32(Record(stage, level)[0]);
 		}
 		return stars;
+	}
+
+	/// <summary>
+	/// A level's saved fields: stars, score, state (0 locked, 1 open, 2 played) and stage; a level with
+	/// no record reads as locked with no stars.
+	/// </summary>
+	internal string[] Record(int stage, int level)
+	{
+		return ObscuredPrefs.GetString(stage + "" + level, "0 0 0 " + stage).Split(' ');
 	}
 }
