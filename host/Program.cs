@@ -40,9 +40,11 @@ public class Player
 {
 	readonly Scene scene;
 
+	/// <summary>Runs the scene's first frame, as Unity does before anything is seen.</summary>
 	public Player(Scene scene)
 	{
 		this.scene = scene;
+		Engine.Frame();
 	}
 
 	/// <summary>Runs one command line; false for quit.</summary>

@@ -139,7 +139,6 @@ public class Scene
 		Btn("optionButton", panel);
 		Add<Slider>(Obj("soundSlider", panel));
 		Btn("back", panel, "ButtonBackToMainMenuFromOptionMenu");
-		Btn("openAllLevels", panel, "OpenAllLevels");
 		Btn("fenroria", panel, "ButtonFenroria");
 	}
 
@@ -277,7 +276,7 @@ public class Scene
 		Obj("panelCashPlay", Root, false);
 		Obj("optionBackGround", Root, false);
 		Img("AdMobPanel", Root).gameObject.SetActive(false);
-		Label("fpsShow", Root, "FPS 30").gameObject.SetActive(false);
+		Label("fpsShow", Root, "FPS").gameObject.SetActive(false);
 	}
 
 	GameObject Obj(string name, GameObject parent, bool active = true)

@@ -167,10 +167,17 @@ public class GameStateManager : MonoBehaviour
 	{
 		int stars = CurrentGameMode == GameMode.Level ? inGameManager.Stars : 0;
 		inGameManager.ClearInGame();
-		if (gameManager.MyScore > gameManager.MyBestScore) gameManager.MyBestScore = gameManager.MyScore;
+		uiManager.LeftThePauseMenu();
+		contAnim.ClosePausePanel();
+		bool newRecord = gameManager.MyScore > gameManager.MyBestScore;
+		if (newRecord) gameManager.MyBestScore = gameManager.MyScore;
+		uiManager.NewRecord.SetActive(newRecord);
 		uiManager.GetFinalScoreText();
 		uiManager.GetBestFinalScoreText();
-		uiManager.GetLevelText();
+		uiManager.LevelGameOverText.gameObject.SetActive(CurrentGameMode != GameMode.Level);
+		uiManager.LevelInfoAtGameOverForLevelText.gameObject.SetActive(CurrentGameMode == GameMode.Level);
+		if (CurrentGameMode == GameMode.Level) uiManager.LevelInfoAtGameOverForLevelText.text = inGameManager.CurrentLevelValues().levelInfo;
+		else uiManager.GetLevelText();
 		uiManager.SetPanelStateTo(UIManager.PanelState.YouWin);
 
 		bool won = stars > 0;
@@ -183,8 +190,8 @@ public class GameStateManager : MonoBehaviour
 			{
 				uiManager.YouWinText.text = Localization.Localize("ID_YouWin");
 				soundMan.SoundWinGame();
-				SaveLevel(stars);
-				uiManager.OpenNextLevelButton();
+				if (SaveLevel(stars)) uiManager.OpenNextLevelButton();
+				else uiManager.CloseNextLevelButton();
 			}
 			else
 			{
@@ -195,7 +202,12 @@ public class GameStateManager : MonoBehaviour
 		else
 		{
 			uiManager.GameoverText.text = Localization.Localize("ID_GameOver");
-			if (!gameManager.ContinueUsed)
+			// Only endless continues by video; ButtonNextLevel does nothing in the other modes.
+			if (CurrentGameMode != GameMode.SinglePlayer)
+			{
+				uiManager.CloseNextLevelButton();
+			}
+			else if (!gameManager.ContinueUsed)
 			{
 				uiManager.OpenVideoButton();
 				uiManager.ActiveResumeButton();
@@ -210,9 +222,9 @@ public class GameStateManager : MonoBehaviour
 	/// <summary>
 	/// Saves "stars score 2 stage", keeping the best stars and score, and opens the next level
 	/// ("0 0 1 stage") when it is still locked. After level ten the next stage's first level opens,
-	/// but never stage five's, which only its purchase opens.
+	/// but never stage five's, which only its purchase opens. True when the next level is open.
 	/// </summary>
-	private void SaveLevel(int stars)
+	private bool SaveLevel(int stars)
 	{
 		int stage = (int)CurrentCategoryState;
 		int level = (int)CurrentLevelState;
@@ -235,6 +247,7 @@ public class GameStateManager : MonoBehaviour
 			ObscuredPrefs.SetString(stage + "" + level, 0 + " " + 0 + " " + 1 + " " + stage);
 		}
 		ObscuredPrefs.Save();
+		return stage <= 5 && NextLevel.Instance.Record(stage, level)[2] != "0";
 	}
 
 	internal void WriteLevelInfo()

@@ -28,7 +28,6 @@ public class ScoreStar : MonoBehaviour {
 
 	// Kelime altýna atanmýþ skor miktarýna göre "X kelimeden yanlýþ yerleþtirdiniz" text i caktivatýný ayarladýðýmýz fonksiyon
 	internal void OpenScoreText(){
-		// The star slots are only hidden here; OpenStarImages does not show them again.
 		UIManager.Instance.ScoreText.gameObject.SetActive (true);
 		starSlot1.gameObject.SetActive (false);
 		starSlot2.gameObject.SetActive (false);
@@ -37,6 +36,10 @@ public class ScoreStar : MonoBehaviour {
 	//Kelime altýna atanmýþ skor miktarýna göre "Star barýný" caktivatýný ayarladýðýmýz fonksiyon
 	internal void OpenStarImages(){
 		UIManager.Instance.ScoreText.gameObject.SetActive (false);
+		foreach (Image slot in new Image[] { starSlot1, starSlot2, starSlot3 }) {
+			slot.gameObject.SetActive (true);
+			slot.sprite = slotImage;
+		}
 	}
 
 	/// <summary>

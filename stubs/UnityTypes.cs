@@ -56,10 +56,10 @@ namespace UnityEngine
 		}
 	}
 
-	/// <summary>Seeded, so that a run repeats exactly.</summary>
+	/// <summary>Seeded anew at each start, as Unity's is; InitState makes a run repeat.</summary>
 	public static class Random
 	{
-		static System.Random random = new System.Random(1);
+		static System.Random random = new System.Random();
 		public static void InitState(int seed) { random = new System.Random(seed); }
 		/// <summary>The maximum is excluded.</summary>
 		public static int Range(int min, int max) { return max <= min ? min : random.Next(min, max); }

@@ -34,15 +34,21 @@ public class LevelGameTests : SceneTest
 		Assert.True(Shown("youWinPanel"));
 		Assert.Equal("3", TextOf("starCountText"));
 		Assert.Equal("Kazandın!", TextOf("youWinText"));
+		Assert.Equal("Bölüm 1", TextOf("levelInfoAtGameOverForLevelText"));
+		Assert.False(Shown("levelGameOverText"));
+		Assert.True(Shown("newRecord"));
 		Assert.Equal("3 360 2 1", Save("11"));
 		Assert.Equal("0 0 1 1", Save("12"));
 
 		Run("press ButtonNextLevel", "wait 1.1");
 		Assert.Equal("Bölüm 2", TextOf("levelText"));
+		Assert.Equal("slotImage", scene.Find("starSlot1").GetComponent<Image>().sprite.name);
 		Assert.Equal(GameStateManager.LevelStates.Two, GameStateManager.Instance.CurrentLevelState);
 		Run("wait 40");
 		Assert.Equal("0", TextOf("starCountText"));
 		Assert.Equal("Oyun bitti", TextOf("gameoverText"));
+		Assert.Equal("Bölüm 2", TextOf("levelInfoAtGameOverForLevelText"));
+		Assert.False(Shown("newRecord"));
 		Assert.False(scene.Find("buttonNextLevel").GetComponent<Button>().interactable);
 		Assert.Equal("0 0 1 1", Save("12"));
 
@@ -70,6 +76,18 @@ public class LevelGameTests : SceneTest
 		Assert.True(Shown("youWinPanel"));
 		Assert.Equal("2", TextOf("starCountText"));
 		Assert.Equal("2 180 2 1", Save("11"));
+	}
+
+	[Fact]
+	public void AfterAnEndlessGameALevelShowsItsStarSlotsEmpty()
+	{
+		PlayerPrefs.SetInt("firstTimeEndless", 1);
+		Run("press ButtonOpenChooseMode", "press ButtonStartAtMenu", "wait 1.1");
+		Assert.False(Shown("starSlot1"));
+		Run("press ButtonPauseMenuInGame", "press ButtonLeaveGameInGame", "wait 0.5");
+		StartLevel("1/1");
+		Assert.True(Shown("starSlot3"));
+		Assert.Equal("slotImage", scene.Find("starSlot3").GetComponent<Image>().sprite.name);
 	}
 
 	[Fact]
@@ -102,8 +120,7 @@ public class LevelGameTests : SceneTest
 		Assert.Equal("Kazandın!", TextOf("youWinText"));
 		Assert.Equal("1", Save("410").Split(' ')[0]);
 		Assert.Null(Save("51"));
-		Run("press ButtonNextLevel");
-		Assert.True(Shown("youWinPanel"));
+		Assert.False(scene.Find("buttonNextLevel").GetComponent<Button>().interactable);
 	}
 }
 
@@ -126,6 +143,8 @@ public class EndlessGameTests : SceneTest
 		Assert.Equal("360", TextOf("scoreFinalText"));
 		Assert.Equal("En iyi puan 360", TextOf("bestScoreFinalText"));
 		Assert.Equal("Seviye: 2", TextOf("levelGameOverText"));
+		Assert.False(Shown("levelInfoAtGameOverForLevelText"));
+		Assert.True(Shown("newRecord"));
 		Assert.Equal(360, PlayerPrefs.GetInt("bestScore"));
 		Assert.Equal("buttonWatchVideo", scene.Find("buttonNextLevel").GetComponent<Image>().sprite.name);
 
@@ -136,6 +155,7 @@ public class EndlessGameTests : SceneTest
 		Assert.Equal(20, GameManager.Instance.GameTime, 1);
 		Run("wait 21");
 		Assert.True(Shown("youWinPanel"));
+		Assert.False(Shown("newRecord"));
 		Assert.Equal("Devam hakkın kalmadı", scene.Find("resumeImage").transform.GetChild(0).GetComponent<Text>().text);
 		Assert.False(scene.Find("buttonNextLevel").GetComponent<Button>().interactable);
 	}
@@ -188,6 +208,10 @@ public class RivalAndInGameTests : SceneTest
 		Run("key Escape");
 		Assert.False(Shown("pauseHUDPanel"));
 		Assert.Equal(1, Time.timeScale);
+		Run("wait 61");
+		Assert.True(Shown("youWinPanel"));
+		Assert.False(Shown("resumeImage"));
+		Assert.False(scene.Find("buttonNextLevel").GetComponent<Button>().interactable);
 	}
 
 	[Fact]
@@ -209,6 +233,7 @@ public class RivalAndInGameTests : SceneTest
 		Assert.True(Shown("panelPause"));
 		Run("key Escape");
 		Assert.True(Shown("youWinPanel"));
+		Assert.False(Shown("pauseHUDPanel"));
 		Run("press ButtonTryAgainAtGameOverPanel", "wait 1.1");
 		Assert.Equal(0, GameManager.Instance.MyScore);
 		Assert.True(GameManager.Instance.IsPlaying);

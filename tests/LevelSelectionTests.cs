@@ -116,17 +116,17 @@ public class StageLabelTests : SceneTest
 public class CheatTests : SceneTest
 {
 	[Fact]
-	public void CheatsOpenLevelsAndAddTime()
+	public void CheatsPlayStagesOneAndTwoAndAddTime()
 	{
 		Run("tap transientButtonOptions", "press OpenAllLevels");
-		Assert.Equal("0 0 1 5", PlayerPrefs.GetString("510"));
+		Assert.Contains("no shown button calls OpenAllLevels", output.ToString());
 		Run("press ButtonFenroria");
 		Assert.Equal("3 0 2 2", PlayerPrefs.GetString("210"));
 		Run("press ButtonBackToMainMenuFromOptionMenu", "press ButtonOpenChooseMode", "press ButtonLevelSelectionAtMenu");
 		Assert.Equal("30/30", TextOf("stageTwoStarCount"));
-		Assert.Equal("0/30", TextOf("stageThreeStarCount"));
-		Assert.Equal("openLevelButton", scene.Find("3").transform.GetChild(9).GetComponent<Image>().sprite.name);
-		Run("press ButtonNextLevelStage", "press ButtonNextLevelStage", "tap 3/9", "press ButtonStartLevelGameAtLevelInfoPanel", "press ButtonClickTutorial", "wait 1.1");
+		Assert.Equal("Açmak için 2. aşamayı bitir", TextOf("stageThreeStarCount"));
+		Assert.Equal("playedLevelButton", scene.Find("2").transform.GetChild(9).GetComponent<Image>().sprite.name);
+		Run("press ButtonNextLevelStage", "tap 2/10", "press ButtonStartLevelGameAtLevelInfoPanel", "press ButtonClickTutorial", "wait 1.1");
 		float left = GameManager.Instance.GameTime;
 		Run("press Give20Sec");
 		Assert.InRange(GameManager.Instance.GameTime, left + 19.9f, left + 20);

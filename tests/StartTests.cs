@@ -21,10 +21,10 @@ public class StartTests : SceneTest
 	public void LoadingShowsFirst()
 	{
 		Engine.Clear();
-		Scene fresh = Scene.Build();
-		Engine.Frame();
-		Assert.True(fresh.Find("loadingPanel").activeInHierarchy);
-		Assert.False(fresh.Find("mainMenuPanel").activeInHierarchy);
+		string shown = new Player(Scene.Build()).Show();
+		Assert.Contains("loadingPanel", shown);
+		Assert.DoesNotContain("mainMenuPanel", shown);
+		Assert.DoesNotContain("potraitGameScreenPanel", shown);
 	}
 }
 
