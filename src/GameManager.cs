@@ -143,18 +143,28 @@ public class GameManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Starts the next level when its record is open; after level ten, the next stage's first level.
+	/// The level after the current one, after level ten the next stage's first; true when its record
+	/// is open.
 	/// </summary>
-	internal void StartNextLevel()
+	internal bool NextLevelOpen(out int stage, out int level)
 	{
-		int stage = (int)gameStateMan.CurrentCategoryState;
-		int level = (int)gameStateMan.CurrentLevelState + 1;
+		stage = (int)gameStateMan.CurrentCategoryState;
+		level = (int)gameStateMan.CurrentLevelState + 1;
 		if (level > 10)
 		{
 			stage++;
 			level = 1;
 		}
-		if (stage > 5 || NextLevel.Instance.Record(stage, level)[2] == "0") return;
+		return stage <= 5 && NextLevel.Instance.Record(stage, level)[2] != "0";
+	}
+
+	/// <summary>
+	/// Starts the next level when its record is open.
+	/// </summary>
+	internal void StartNextLevel()
+	{
+		int stage, level;
+		if (!NextLevelOpen(out stage, out level)) return;
 		gameStateMan.CurrentCategoryState = (GameStateManager.CategoryStates)stage;
 		gameStateMan.CurrentLevelState = (GameStateManager.LevelStates)level;
 		uiManager.CloseGameOverPanel();

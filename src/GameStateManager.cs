@@ -165,7 +165,8 @@ public class GameStateManager : MonoBehaviour
 	/// </summary>
 	private void FinishGame()
 	{
-		int stars = CurrentGameMode == GameMode.Level ? inGameManager.Stars : 0;
+		bool levelMode = CurrentGameMode == GameMode.Level;
+		int stars = levelMode ? inGameManager.Stars : 0;
 		inGameManager.ClearInGame();
 		uiManager.LeftThePauseMenu();
 		contAnim.ClosePausePanel();
@@ -174,17 +175,17 @@ public class GameStateManager : MonoBehaviour
 		uiManager.NewRecord.SetActive(newRecord);
 		uiManager.GetFinalScoreText();
 		uiManager.GetBestFinalScoreText();
-		uiManager.LevelGameOverText.gameObject.SetActive(CurrentGameMode != GameMode.Level);
-		uiManager.LevelInfoAtGameOverForLevelText.gameObject.SetActive(CurrentGameMode == GameMode.Level);
-		if (CurrentGameMode == GameMode.Level) uiManager.LevelInfoAtGameOverForLevelText.text = inGameManager.CurrentLevelValues().levelInfo;
-		else uiManager.GetLevelText();
+		uiManager.LevelGameOverText.gameObject.SetActive(!levelMode);
+		uiManager.LevelInfoAtGameOverForLevelText.gameObject.SetActive(levelMode);
 		uiManager.SetPanelStateTo(UIManager.PanelState.YouWin);
 
 		bool won = stars > 0;
 		uiManager.YouWinText.gameObject.SetActive(won);
 		uiManager.GameoverText.gameObject.SetActive(!won);
-		if (CurrentGameMode == GameMode.Level)
+		if (!won) uiManager.GameoverText.text = Localization.Localize("ID_GameOver");
+		if (levelMode)
 		{
+			uiManager.LevelInfoAtGameOverForLevelText.text = inGameManager.CurrentLevelValues().levelInfo;
 			uiManager.StarCountText.text = stars.ToString();
 			if (won)
 			{
@@ -195,13 +196,12 @@ public class GameStateManager : MonoBehaviour
 			}
 			else
 			{
-				uiManager.GameoverText.text = Localization.Localize("ID_GameOver");
 				uiManager.CloseNextLevelButton();
 			}
 		}
 		else
 		{
-			uiManager.GameoverText.text = Localization.Localize("ID_GameOver");
+			uiManager.GetLevelText();
 			// Only endless continues by video; ButtonNextLevel does nothing in the other modes.
 			if (CurrentGameMode != GameMode.SinglePlayer)
 			{
@@ -233,21 +233,14 @@ public class GameStateManager : MonoBehaviour
 		int bestScore = System.Math.Max(gameManager.MyScore, System.Convert.ToInt32(old[1]));
 		ObscuredPrefs.SetString(stage + "" + level, bestStars + " " + bestScore + " " + 2 + " " + stage);
 
-		if (level == 10)
-		{
-			stage++;
-			level = 1;
-		}
-		else
-		{
-			level++;
-		}
-		if (stage < 5 && NextLevel.Instance.Record(stage, level)[2] == "0")
+		bool nextOpen = gameManager.NextLevelOpen(out stage, out level);
+		if (!nextOpen && stage < 5)
 		{
 			ObscuredPrefs.SetString(stage + "" + level, 0 + " " + 0 + " " + 1 + " " + stage);
+			nextOpen = true;
 		}
 		ObscuredPrefs.Save();
-		return stage <= 5 && NextLevel.Instance.Record(stage, level)[2] != "0";
+		return nextOpen;
 	}
 
 	internal void WriteLevelInfo()
