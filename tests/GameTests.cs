@@ -18,6 +18,16 @@ public class LevelGameTests : SceneTest
 		Run("press ButtonStartLevelGameAtLevelInfoPanel", "wait 1.1");
 	}
 
+	/// <summary>Types this many falling words, a second apart.</summary>
+	void TypeWords(int count)
+	{
+		for (int word = 0; word < count; word++)
+		{
+			TypeWord();
+			Run("wait 1");
+		}
+	}
+
 	[Fact]
 	public void LevelIsPlayedToItsResultsAndOpensTheNextLevel()
 	{
@@ -26,11 +36,7 @@ public class LevelGameTests : SceneTest
 		Assert.True(Shown("tutorialPanel"));
 		Run("press ButtonClickTutorial", "wait 1.1");
 		Assert.True(GameManager.Instance.IsPlaying);
-		for (int word = 0; word < 3; word++)
-		{
-			TypeWord();
-			Run("wait 1");
-		}
+		TypeWords(3);
 		Assert.True(Shown("youWinPanel"));
 		Assert.Equal("3", TextOf("starCountText"));
 		Assert.Equal("Kazandın!", TextOf("youWinText"));
@@ -95,11 +101,7 @@ public class LevelGameTests : SceneTest
 	{
 		PlayerPrefs.SetString("110", "3 999 2 1");
 		StartLevel("1/10");
-		for (int word = 0; word < 3; word++)
-		{
-			TypeWord();
-			Run("wait 1");
-		}
+		TypeWords(3);
 		Run("wait 30");
 		Assert.Equal("1", TextOf("starCountText"));
 		Assert.Equal("3 999 2 1", Save("110"));
@@ -111,11 +113,7 @@ public class LevelGameTests : SceneTest
 	{
 		PlayerPrefs.SetString("410", "0 0 1 4");
 		StartLevel("4/10");
-		for (int word = 0; word < 5; word++)
-		{
-			TypeWord();
-			Run("wait 1");
-		}
+		TypeWords(5);
 		Run("wait 60");
 		Assert.Equal("Kazandın!", TextOf("youWinText"));
 		Assert.Equal("1", Save("410").Split(' ')[0]);
