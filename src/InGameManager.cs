@@ -247,6 +247,7 @@ public class InGameManager : MonoBehaviour
 			}
 			else if (star == 3)
 			{
+				ScoreStar.Instance.SetNewStar(3);
 				soundMan.SoundPerfect();
 				gameStateMan.SetGameStateTo(GameStateManager.GameState.FinishGame);
 				return;

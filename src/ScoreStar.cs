@@ -42,9 +42,6 @@ public class ScoreStar : MonoBehaviour {
 		}
 	}
 
-	/// <summary>
-	/// Only counts 1 and 2 swap a slot to the filled star; any other count changes nothing.
-	/// </summary>
 	internal void SetNewStar(int starCount){
 		switch(starCount){
 		case 1:
@@ -52,6 +49,9 @@ public class ScoreStar : MonoBehaviour {
 			break;
 		case 2:
 			starSlot2.sprite=starImage;
+			break;
+		case 3:
+			starSlot3.sprite=starImage;
 			break;
 		}
 	}

@@ -1333,13 +1333,14 @@ public class UIManager : MonoBehaviour
 
 	/// <summary>
 	/// buttonNextLevel has three looks: green and clickable (OpenNextLevelButton), gray and
-	/// unclickable with ResumeImage hidden (CloseNextLevelButton), and the watch-video sprite
+	/// unclickable (CloseNextLevelButton), both with ResumeImage hidden, and the watch-video sprite
 	/// (OpenVideoButton).
 	/// </summary>
 	internal void OpenNextLevelButton()
 	{
 		buttonNextLevel.GetComponent<Button> ().interactable = true;
 		buttonNextLevel.image.sprite = ButtonNextLevelGreenButton;
+		ResumeImage.gameObject.SetActive(false);
 	}
 
 	internal void CloseNextLevelButton()

@@ -39,6 +39,7 @@ public class LevelGameTests : SceneTest
 		TypeWords(3);
 		Assert.True(Shown("youWinPanel"));
 		Assert.Equal("3", TextOf("starCountText"));
+		Assert.Equal("starImage", scene.Find("starSlot3").GetComponent<Image>().sprite.name);
 		Assert.Equal("Kazandın!", TextOf("youWinText"));
 		Assert.Equal("Bölüm 1", TextOf("levelInfoAtGameOverForLevelText"));
 		Assert.False(Shown("levelGameOverText"));
@@ -85,15 +86,20 @@ public class LevelGameTests : SceneTest
 	}
 
 	[Fact]
-	public void AfterAnEndlessGameALevelShowsItsStarSlotsEmpty()
+	public void AfterAnEndlessTimeOutALevelShowsEmptySlotsAndWinsWithNoVideoLabel()
 	{
 		PlayerPrefs.SetInt("firstTimeEndless", 1);
 		Run("press ButtonOpenChooseMode", "press ButtonStartAtMenu", "wait 1.1");
 		Assert.False(Shown("starSlot1"));
-		Run("press ButtonPauseMenuInGame", "press ButtonLeaveGameInGame", "wait 0.5");
+		Run("wait 62");
+		Assert.True(Shown("resumeImage"));
+		Run("press ButtonBackToMainMenu", "wait 0.5");
 		StartLevel("1/1");
 		Assert.True(Shown("starSlot3"));
 		Assert.Equal("slotImage", scene.Find("starSlot3").GetComponent<Image>().sprite.name);
+		TypeWords(3);
+		Assert.Equal("buttonNextLevelGreenButton", scene.Find("buttonNextLevel").GetComponent<Image>().sprite.name);
+		Assert.False(Shown("resumeImage"));
 	}
 
 	[Fact]
