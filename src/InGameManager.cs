@@ -235,19 +235,17 @@ public class InGameManager : MonoBehaviour
 			else if (completedWords == quests[1]) star = 2;
 			else if (completedWords == quests[2]) star = 3;
 			starBar.FillStars(star, quests);
+			ScoreStar.Instance.SetNewStar(star);
 			if (star == 1)
 			{
-				ScoreStar.Instance.SetNewStar(1);
 				soundMan.SoundOneStar();
 			}
 			else if (star == 2)
 			{
-				ScoreStar.Instance.SetNewStar(2);
 				soundMan.SoundTwoStar();
 			}
 			else if (star == 3)
 			{
-				ScoreStar.Instance.SetNewStar(3);
 				soundMan.SoundPerfect();
 				gameStateMan.SetGameStateTo(GameStateManager.GameState.FinishGame);
 				return;
