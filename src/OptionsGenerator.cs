@@ -37,7 +37,8 @@ public class OptionsGenerator : MonoBehaviour
         if (transform.childCount == 0)
         {
             // Invoke calls by name, so renaming CreatObjects or DestroyMiniIcons breaks it without
-            // a compile error.
+            // a compile error. A second tap before it runs replaces the pending creation.
+            CancelInvoke("CreatObjects");
             Invoke("CreatObjects", 0.1f);
         }
         else

@@ -60,12 +60,14 @@ public class PluginsGenerator : MonoBehaviour {
 
 
 	/// <summary>
-	/// Works as a toggle. With no children it builds the buttons after 0.1 s. Otherwise it triggers
+	/// Works as a toggle. With no children it builds the buttons after 0.1 s, once however often it is
+	/// tapped in that time. Otherwise it triggers
 	/// the close animations on the three icons and destroys all four children after 0.3 s, leaving
 	/// the animations time to play.
 	/// </summary>
 	public void GeneratePlugings(){
 		if (transform.childCount==0) {
+			CancelInvoke("CreatObjects");
 			Invoke("CreatObjects",0.1f);
 		} else{
 			transform.GetChild (1).gameObject.GetComponent<Animator> ().SetTrigger("CloseLeaderboard");

@@ -47,7 +47,7 @@ public class TimerController : WordBehaviour {
 	public void StartMovementAnimation(int bottomPosition, int topPosition)
 	{
 		mSpeed = 675;
-		mYPos = 0;
+		mYPos = mStartYPosition;
 		mTopMovement = false;
 		mBottomPosition = bottomPosition;
 		mTopPosition = topPosition;

@@ -974,12 +974,12 @@ public class UIManager : MonoBehaviour
 	private void Start()
 	{
 		// Subscribing adds LocalizationChanged to a static event, so the handler stays attached
-		// until it is removed from that event.
+		// until OnDestroy removes it from that event.
 		Localization.OnLocalizeChanged += LocalizationChanged;
 
 	}
 
-	private void Destroy()
+	private void OnDestroy()
 	{
 		Localization.OnLocalizeChanged -= LocalizationChanged;
 	}
@@ -1159,15 +1159,12 @@ public class UIManager : MonoBehaviour
 
 	internal void GetScoreText()
 	{
-		// A negative score is reset to 0, and the text is left as it was. The "Score: 0" line only
-		// appears on the next call.
+		// A negative score is reset to 0 before it is shown.
 		if (gameManager.MyScore < 0) 
 		{
 			gameManager.MyScore = 0;
-		}else
-		{
-			ScoreText.text = Localization.Localize("ID_Score") + ": " + gameManager.MyScore;
 		}
+		ScoreText.text = Localization.Localize("ID_Score") + ": " + gameManager.MyScore;
 	}
 
 	internal void ScoreTextZeroText()

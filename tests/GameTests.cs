@@ -199,6 +199,19 @@ public class EndlessGameTests : SceneTest
 		Assert.False(scene.Find("timeSlider").GetComponent<AudioSource>().isPlaying);
 		Assert.Equal(" 0", TextOf("gameTimeText"));
 	}
+
+	[Fact]
+	public void TheTimerPanelGoesDownBeforeItClimbs()
+	{
+		PlayerPrefs.SetInt("firstTimeEndless", 1);
+		Run("press ButtonOpenChooseMode", "press ButtonStartAtMenu", "wait 1");
+		RectTransform timer = (RectTransform)scene.Find("timer").transform;
+		TimerController.Instance.StartMovementAnimation(50, 100);
+		Run("wait 0.1");
+		Assert.True(timer.anchoredPosition.y < 150);
+		Run("wait 3");
+		Assert.True(timer.anchoredPosition.y > 100);
+	}
 }
 
 public class RivalAndInGameTests : SceneTest

@@ -1,3 +1,4 @@
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -25,6 +26,13 @@ public class StartTests : SceneTest
 		Assert.Contains("loadingPanel", shown);
 		Assert.DoesNotContain("mainMenuPanel", shown);
 		Assert.DoesNotContain("potraitGameScreenPanel", shown);
+	}
+
+	[Fact]
+	public void UnloadingTheSceneDropsItsLanguageHandler()
+	{
+		Engine.Clear();
+		Assert.Null(typeof(Localization).GetField("OnLocalizeChanged", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null));
 	}
 }
 
