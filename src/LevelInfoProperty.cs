@@ -49,7 +49,7 @@ public class LevelInfoProperty : MonoBehaviour
     {
         // Ten rows of six cells, each drawn on its own, so every call returns a new table with
         // values 0 to 2.
-        int[,] wordsColorInfo = new int[,] { { CreatColor(3), CreatColor(3), CreatColor(3), CreatColor(3), CreatColor(3), CreatColor(3) }, 
+        return new int[,] { { CreatColor(3), CreatColor(3), CreatColor(3), CreatColor(3), CreatColor(3), CreatColor(3) }, 
             { CreatColor(3), CreatColor(3), CreatColor(3), CreatColor(3), CreatColor(3), CreatColor(3) }, 
             { CreatColor(3), CreatColor(3), CreatColor(3), CreatColor(3), CreatColor(3), CreatColor(3) },
             { CreatColor(3), CreatColor(3), CreatColor(3), CreatColor(3), CreatColor(3), CreatColor(3) }, 
@@ -59,13 +59,12 @@ public class LevelInfoProperty : MonoBehaviour
             { CreatColor(3), CreatColor(3), CreatColor(3), CreatColor(3), CreatColor(3), CreatColor(3) },
             { CreatColor(3), CreatColor(3), CreatColor(3), CreatColor(3), CreatColor(3), CreatColor(3) },
             { CreatColor(3), CreatColor(3), CreatColor(3), CreatColor(3), CreatColor(3), CreatColor(3) } };
-        return wordsColorInfo;
     }
 	// ---------------------QUADRA VALUES -------------------------
 	private int[,] SetQuadraColors()
     {
         // Same shape as the triple table, with values 0 to 3 to match colour count 4.
-        int[,] wordsColorInfo = new int[,] { { CreatColor(4), CreatColor(4), CreatColor(4), CreatColor(4), CreatColor(4), CreatColor(4) }, 
+        return new int[,] { { CreatColor(4), CreatColor(4), CreatColor(4), CreatColor(4), CreatColor(4), CreatColor(4) }, 
             { CreatColor(4), CreatColor(4), CreatColor(4), CreatColor(4), CreatColor(4), CreatColor(4) }, 
             { CreatColor(4), CreatColor(4), CreatColor(4), CreatColor(4), CreatColor(4), CreatColor(4) },
             { CreatColor(4), CreatColor(4), CreatColor(4), CreatColor(4), CreatColor(4), CreatColor(4) }, 
@@ -75,14 +74,13 @@ public class LevelInfoProperty : MonoBehaviour
             { CreatColor(4), CreatColor(4), CreatColor(4), CreatColor(4), CreatColor(4), CreatColor(4) },
             { CreatColor(4), CreatColor(4), CreatColor(4), CreatColor(4), CreatColor(4), CreatColor(4) },
             { CreatColor(4), CreatColor(4), CreatColor(4), CreatColor(4), CreatColor(4), CreatColor(4) } };
-        return wordsColorInfo;
     }
 	// ---------------------PENTA VALUES -------------------------
 
 	private int[,] SetPentaColors()
     {
         // Same shape again, with values 0 to 4 to match colour count 5.
-        int[,] wordsColorInfo = new int[,] { { CreatColor(5), CreatColor(5), CreatColor(5), CreatColor(5), CreatColor(5), CreatColor(5) }, 
+        return new int[,] { { CreatColor(5), CreatColor(5), CreatColor(5), CreatColor(5), CreatColor(5), CreatColor(5) }, 
             { CreatColor(5), CreatColor(5), CreatColor(5), CreatColor(5), CreatColor(5), CreatColor(5) }, 
             { CreatColor(5), CreatColor(5), CreatColor(5), CreatColor(5), CreatColor(5), CreatColor(5) },
             { CreatColor(5), CreatColor(5), CreatColor(5), CreatColor(5), CreatColor(5), CreatColor(5) }, 
@@ -92,7 +90,6 @@ public class LevelInfoProperty : MonoBehaviour
             { CreatColor(5), CreatColor(5), CreatColor(5), CreatColor(5), CreatColor(5), CreatColor(5) },
             { CreatColor(5), CreatColor(5), CreatColor(5), CreatColor(5), CreatColor(5), CreatColor(5) },
             { CreatColor(5), CreatColor(5), CreatColor(5), CreatColor(5), CreatColor(5), CreatColor(5) } };
-        return wordsColorInfo;
     }
 	// ---------------------WORD VALUES -------------------------
 
@@ -100,32 +97,27 @@ public class LevelInfoProperty : MonoBehaviour
     {
         // One randomly drawn word per slot. The list length must equal the word count of the rows
         // that use it, 3 here.
-        List<string> wordsInfo = new List<string>() { CreatWords(), CreatWords(), CreatWords() };
-        return wordsInfo;
+        return new List<string>() { CreatWords(), CreatWords(), CreatWords() };
     }
 
     private List<string> SetQuadraWords()
     {
-        List<string> wordsInfo = new List<string>() { CreatWords(), CreatWords(), CreatWords(), CreatWords() };
-        return wordsInfo;
+        return new List<string>() { CreatWords(), CreatWords(), CreatWords(), CreatWords() };
     }
 
     private List<string> SetPentaWords()
     {
-        List<string> wordsInfo = new List<string>() { CreatWords(), CreatWords(), CreatWords(), CreatWords(), CreatWords() };
-        return wordsInfo;
+        return new List<string>() { CreatWords(), CreatWords(), CreatWords(), CreatWords(), CreatWords() };
     }
 
     private List<string> SetOctaWords()
     {
-        List<string> wordsInfo = new List<string>() { CreatWords(), CreatWords(), CreatWords(), CreatWords(), CreatWords(), CreatWords(), CreatWords(), CreatWords() };
-        return wordsInfo;
+        return new List<string>() { CreatWords(), CreatWords(), CreatWords(), CreatWords(), CreatWords(), CreatWords(), CreatWords(), CreatWords() };
     }
 
     private List<string> SetDecaWords()
     {
-        List<string> wordsInfo = new List<string>() { CreatWords(), CreatWords(), CreatWords(), CreatWords(), CreatWords(), CreatWords(), CreatWords(), CreatWords(), CreatWords(), CreatWords() };
-        return wordsInfo;
+        return new List<string>() { CreatWords(), CreatWords(), CreatWords(), CreatWords(), CreatWords(), CreatWords(), CreatWords(), CreatWords(), CreatWords(), CreatWords() };
     }
 
     // ---------------------QUST VALUES -------------------------
@@ -140,30 +132,26 @@ public class LevelInfoProperty : MonoBehaviour
     {
         // Shared wordLagNext for every stage from 16 on. Earlier rows step down from 0.43 to 0.2
         // before reaching it.
-        float nextWordLagValue = 0.190f;
-        return nextWordLagValue;
+        return 0.190f;
     }
 
     private string[] SetStandartQuest(int level1, int level2, int level3)
     {
         // Each goal is the localized "ID_CompleteWord" text with the count inserted at {0}. For
         // example, (3,4,5) gives three texts, one each for 3, 4 and 5.
-        string[] quest = new string[] { string.Format(Localization.Localize("ID_CompleteWord"), level1), string.Format(Localization.Localize("ID_CompleteWord"), level2), string.Format(Localization.Localize("ID_CompleteWord"), level3) };
-        return quest;
+        return new string[] { string.Format(Localization.Localize("ID_CompleteWord"), level1), string.Format(Localization.Localize("ID_CompleteWord"), level2), string.Format(Localization.Localize("ID_CompleteWord"), level3) };
     }
 
     private int[] SetStarQuests(int star1, int star2, int star3)
     {
         // In every row the star goals carry the same counts as the goal texts. Changing one
         // without the other makes the shown goal and the star threshold disagree.
-        int[] star = new int[] { star1, star2, star3 };
-        return star;
+        return new int[] { star1, star2, star3 };
     }
 
     private string GetLevelText(int levelNumber)
     {
-        string levelText = string.Format(Localization.Localize("ID_LevelProperty"), levelNumber);
-        return levelText;
+        return string.Format(Localization.Localize("ID_LevelProperty"), levelNumber);
     }
 
     internal void CreatLevelInformation()
@@ -244,8 +232,7 @@ public class LevelInfoProperty : MonoBehaviour
     private float GameTime(int time)
     {
         // Only widens the int, so GameTime(35) stores 35f.
-        float levelTime = time;
-        return levelTime;
+        return time;
     }
 
     private int CreatColor(int index)
@@ -253,8 +240,7 @@ public class LevelInfoProperty : MonoBehaviour
         // The int overload excludes the maximum, so CreatColor(3) yields 0, 1 or 2. Each row
         // passes that same number as its colour count, which keeps every stored index below
         // colorCount.
-        int color = Random.Range(0, index);
-        return color;
+        return Random.Range(0, index);
     }
 
     private string CreatWords()
@@ -278,8 +264,7 @@ public class LevelInfoProperty : MonoBehaviour
     {
         // quests must hold at least three entries because indices 0 to 2 are read below. Every row
         // built here passes three from SetStandartQuest.
-        string levelString = levelInformation[dicKey].levelInfo;
-        levelInfoTxt.text = levelString;
+        levelInfoTxt.text = levelInformation[dicKey].levelInfo;
         uiManager.QuestOneText.text = levelInformation[dicKey].quests[0];
         uiManager.QuestTwoText.text = levelInformation[dicKey].quests[1];
         uiManager.QuestThreeText.text = levelInformation[dicKey].quests[2];

@@ -50,7 +50,6 @@ public class StarBarController : WordBehaviour {
 		fillAmountPerValue=1f/starQuests [2];
 
 		float gap = fill.rectTransform.rect.width / starQuests[2];
-		float value = fill.rectTransform.rect.width / 2;
 
 
 		for(int i = 1; i < starQuests[2] + 1;i++)
@@ -95,16 +94,13 @@ public class StarBarController : WordBehaviour {
 		fillAmountValue += fillAmountPerValue;
 		switch (starCount) {
 		case 1:
-			int value = quests [0];
-			images[value-1].sprite = fullStar;
+			images[quests[0] - 1].sprite = fullStar;
 			break;
 		case 2:
-			int value2 = quests [1];
-			images[value2-1].sprite = fullStarTwo;
+			images[quests[1] - 1].sprite = fullStarTwo;
 			break;
 		case 3:
-			int value3 = quests [2];
-			images[value3-1].sprite = fullStarThree;
+			images[quests[2] - 1].sprite = fullStarThree;
 			break;
 		}
 	}
