@@ -145,7 +145,7 @@ public class InGameManager : MonoBehaviour
 		for (int slot = 0; slot < slots.Length; slot++)
 		{
 			int letter = slots[slot];
-			GameObject letterButton = Instantiate(prefabLetter) as GameObject;
+			GameObject letterButton = Instantiate(prefabLetter);
 			letterButton.name = currentWord[letter].ToString();
 			letterButton.transform.SetParent(wordRow.transform, false);
 			letterButton.GetComponent<RectTransform>().anchoredPosition = new Vector2((slot - (slots.Length - 1) / 2f) * letterSpacing, 0);

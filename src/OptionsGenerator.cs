@@ -85,7 +85,7 @@ public class OptionsGenerator : MonoBehaviour
 
     private void CreatSliding()
     {
-        GameObject innerButton = Instantiate(prefabSlidingBG) as GameObject;
+        GameObject innerButton = Instantiate(prefabSlidingBG);
 
         innerButton.name = "transientButtonSliding";
 
@@ -95,7 +95,7 @@ public class OptionsGenerator : MonoBehaviour
 
     private void CreatHelp()
     {
-        GameObject innerButton = Instantiate(prefabHelp) as GameObject;
+        GameObject innerButton = Instantiate(prefabHelp);
 
         innerButton.name = "transientButtonHelp";
 
@@ -111,7 +111,7 @@ public class OptionsGenerator : MonoBehaviour
     }
     private void CreatOption()
     {
-        GameObject innerButton = Instantiate(prefabOptions) as GameObject;
+        GameObject innerButton = Instantiate(prefabOptions);
 
         innerButton.name = "transientButtonOptions";
 

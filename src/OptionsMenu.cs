@@ -121,7 +121,7 @@ public class OptionsMenu : MonoBehaviour
     /// </summary>
     internal void ChangeLanguage(GameObject buttonOptions)
     {
-        Debug.Log("Localization.instance.currentLanguage : " + Localization.instance.currentLanguage.ToString());
+        Debug.Log("Localization.instance.currentLanguage : " + Localization.instance.currentLanguage);
         Debug.Log("GameStateManager.LanguageSetting : " + gameStateMan.CurrentGameLanguage.ToString());
         if (Localization.instance.currentLanguage == GameStateManager.LanguageSetting.Turkish.ToString())
         {
@@ -194,7 +194,7 @@ public class OptionsMenu : MonoBehaviour
 
     void MusicButton()
     {
-        GameObject musicButton = Instantiate(prefabMusicButton) as GameObject;
+        GameObject musicButton = Instantiate(prefabMusicButton);
         musicButton.name = "transientButtonMusic";
         musicButton.transform.SetParent(Uimanager.OptionButton.transform, false);
         musicButton.transform.localScale = new Vector3(1.4f, 1.4f, 1f);
@@ -220,7 +220,7 @@ public class OptionsMenu : MonoBehaviour
 
     void SoundButton()
     {
-        GameObject soundButton = Instantiate(prefabSoundButton) as GameObject;
+        GameObject soundButton = Instantiate(prefabSoundButton);
         soundButton.name = "transientButtonSound";
         soundButton.transform.SetParent(Uimanager.OptionButton.transform, false);
         soundButton.transform.localScale = new Vector3(1.4f, 1.4f, 1f);
@@ -248,7 +248,7 @@ public class OptionsMenu : MonoBehaviour
 
     void LanguageButton()
     {
-        GameObject languageButton = Instantiate(prefabLanguageButton) as GameObject;
+        GameObject languageButton = Instantiate(prefabLanguageButton);
         languageButton.name = "transientButtonLanguage";
         languageButton.transform.SetParent(Uimanager.OptionButton.transform, false);
         languageButton.transform.localScale = new Vector3(1f, 1f, 1f);

@@ -102,7 +102,7 @@ public class PluginsGenerator : MonoBehaviour {
 
 	// Ýlk olarak bizi ortadaki butonun arka plan keyfiyatýný düzenleyecek olan SlidingBG dosyasýný yaratýyoruz.
 	void CreatSliding(){
-		GameObject copyedObject = Instantiate (prefabSlidingBG) as GameObject;
+		GameObject copyedObject = Instantiate (prefabSlidingBG);
 		copyedObject.name = "transientButtonSliding";
 		// Passing false keeps the prefab's local layout under this parent instead of preserving
 		// its world position.
@@ -112,7 +112,7 @@ public class PluginsGenerator : MonoBehaviour {
 	// Liderboard oluþturuyoruz.
 	void CreatLeaderboard(){
 
-		GameObject copyedObject = Instantiate (prefabLeaderboard) as GameObject;
+		GameObject copyedObject = Instantiate (prefabLeaderboard);
 		copyedObject.name = "transientButtonLeaderboard";
 		copyedObject.transform.SetParent (transform, false);
 		copyedObject.transform.localScale=new Vector3(1,1,1);
@@ -125,7 +125,7 @@ public class PluginsGenerator : MonoBehaviour {
 	// Achievement Oluþturuyoruz
 	void CreatAchievement(){
 
-		GameObject copyedObject = Instantiate (prefabAchievement) as GameObject;
+		GameObject copyedObject = Instantiate (prefabAchievement);
 		copyedObject.name = "transientButtonAchievement";
 		copyedObject.transform.SetParent (transform, false);
 		copyedObject.transform.localScale=new Vector3(1,1,1);
@@ -138,7 +138,7 @@ public class PluginsGenerator : MonoBehaviour {
 	// RateUs Oluþturuyoruz
 	void CreatRateUs(){
 
-		GameObject copyedObject = Instantiate (prefabRateUs) as GameObject;
+		GameObject copyedObject = Instantiate (prefabRateUs);
 		copyedObject.name = "transientButtonRateUs";
 		copyedObject.transform.SetParent (transform, false);
 		copyedObject.transform.localScale=new Vector3(1,1,1);
