@@ -331,7 +331,7 @@ public class LevelProperties : MonoBehaviour
                 SetStateTo(ButtonStates.Played);
                 break;
             default:
-                break; ;
+                break;
         }
     }
 

@@ -101,7 +101,7 @@ public class OptionsGenerator : MonoBehaviour
 
         innerButton.transform.SetParent(transform, false);
 
-        innerButton.GetComponent<RectTransform>().anchoredPosition = new Vector3(0, gameObject.GetComponent<RectTransform>().anchoredPosition.x, 0); ;
+        innerButton.GetComponent<RectTransform>().anchoredPosition = new Vector3(0, gameObject.GetComponent<RectTransform>().anchoredPosition.x, 0);
 
         Button newButton = innerButton.GetComponent<Button>();
 
@@ -117,7 +117,7 @@ public class OptionsGenerator : MonoBehaviour
 
         innerButton.transform.SetParent(transform, false);
 
-        innerButton.GetComponent<RectTransform>().anchoredPosition = new Vector3(0, gameObject.GetComponent<RectTransform>().anchoredPosition.x, 0); ;
+        innerButton.GetComponent<RectTransform>().anchoredPosition = new Vector3(0, gameObject.GetComponent<RectTransform>().anchoredPosition.x, 0);
 
         Button newButton = innerButton.GetComponent<Button>();
 

@@ -198,7 +198,7 @@ public class OptionsMenu : MonoBehaviour
         musicButton.name = "transientButtonMusic";
         musicButton.transform.SetParent(Uimanager.OptionButton.transform, false);
         musicButton.transform.localScale = new Vector3(1.4f, 1.4f, 1f);
-        musicButton.GetComponent<RectTransform>().anchoredPosition = new Vector3(0, Uimanager.OptionButton.GetComponent<RectTransform>().anchoredPosition.x, 0); ;
+        musicButton.GetComponent<RectTransform>().anchoredPosition = new Vector3(0, Uimanager.OptionButton.GetComponent<RectTransform>().anchoredPosition.x, 0);
 
         if (CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("gameMusic", 1) == 1)
         {
@@ -224,7 +224,7 @@ public class OptionsMenu : MonoBehaviour
         soundButton.name = "transientButtonSound";
         soundButton.transform.SetParent(Uimanager.OptionButton.transform, false);
         soundButton.transform.localScale = new Vector3(1.4f, 1.4f, 1f);
-        soundButton.GetComponent<RectTransform>().anchoredPosition = new Vector3(0, Uimanager.OptionButton.GetComponent<RectTransform>().anchoredPosition.x, 0); ;
+        soundButton.GetComponent<RectTransform>().anchoredPosition = new Vector3(0, Uimanager.OptionButton.GetComponent<RectTransform>().anchoredPosition.x, 0);
 
         if (CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("gameSound",1) == 1)
         {
@@ -252,7 +252,7 @@ public class OptionsMenu : MonoBehaviour
         languageButton.name = "transientButtonLanguage";
         languageButton.transform.SetParent(Uimanager.OptionButton.transform, false);
         languageButton.transform.localScale = new Vector3(1f, 1f, 1f);
-        languageButton.GetComponent<RectTransform>().anchoredPosition = new Vector3(0, Uimanager.OptionButton.GetComponent<RectTransform>().anchoredPosition.x, 0); ;
+        languageButton.GetComponent<RectTransform>().anchoredPosition = new Vector3(0, Uimanager.OptionButton.GetComponent<RectTransform>().anchoredPosition.x, 0);
 
         Button newButton = languageButton.GetComponent<Button>();
 

@@ -65,7 +65,7 @@ public class StarBarController : WordBehaviour {
 				images [i - 1].sprite = emptyStar;
 				images [i - 1].GetComponent<RectTransform> ().anchoredPosition= new Vector2(images[i-1].GetComponent<RectTransform>().anchoredPosition.x - 19,3);
 				images [i - 1].GetComponent<RectTransform> ().sizeDelta = new Vector2(30,30);
-				images[i-1].GetComponentInChildren<Text>().gameObject.SetActive(false);;
+				images[i-1].GetComponentInChildren<Text>().gameObject.SetActive(false);
 			}
 			else if (i == starQuests[1]) { // sadece 2 yýldýz
 				images [i - 1].sprite = emptyStarTwo;
