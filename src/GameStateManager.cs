@@ -231,12 +231,12 @@ public class GameStateManager : MonoBehaviour
 		string[] old = NextLevel.Instance.Record(stage, level);
 		int bestStars = System.Math.Max(stars, System.Convert.ToInt32(old[0]));
 		int bestScore = System.Math.Max(gameManager.MyScore, System.Convert.ToInt32(old[1]));
-		ObscuredPrefs.SetString(stage + "" + level, bestStars + " " + bestScore + " " + 2 + " " + stage);
+		ObscuredPrefs.SetString(stage + "" + level, bestStars + " " + bestScore + " " + (int)LevelProperties.ButtonStates.Played + " " + stage);
 
 		bool nextOpen = gameManager.NextLevelOpen(out stage, out level);
-		if (!nextOpen && stage < 5)
+		if (!nextOpen && stage < (int)CategoryStates.Stage5)
 		{
-			ObscuredPrefs.SetString(stage + "" + level, 0 + " " + 0 + " " + 1 + " " + stage);
+			ObscuredPrefs.SetString(stage + "" + level, 0 + " " + 0 + " " + (int)LevelProperties.ButtonStates.Open + " " + stage);
 			nextOpen = true;
 		}
 		ObscuredPrefs.Save();

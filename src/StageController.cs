@@ -234,12 +234,12 @@ public class StageController : MonoBehaviour {
 	{
 		// The clamp keeps navigation within 1 to 5. NextStage on stage 5 and BackStage on stage 1
 		// re-show the same stage.
-		GameStage newGameStage = (GameStage)Mathf.Clamp((int)CurrentGameStage + 1, 1, 5);//5-> totalnumber of gamestage
+		GameStage newGameStage = (GameStage)Mathf.Clamp((int)CurrentGameStage + 1, (int)GameStage.Stage1, (int)GameStage.Stage5);
 		SetGameStageTo(newGameStage);
 	}
 	public void BackStage()
 	{
-		GameStage newGameStage = (GameStage)Mathf.Clamp((int)CurrentGameStage - 1, 1, 5);
+		GameStage newGameStage = (GameStage)Mathf.Clamp((int)CurrentGameStage - 1, (int)GameStage.Stage1, (int)GameStage.Stage5);
 		SetGameStageTo(newGameStage);
 	}
 
