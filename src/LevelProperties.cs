@@ -125,7 +125,7 @@ public class LevelProperties : MonoBehaviour
         SpecialLevells();
 
         // Button eventleri 
-                                                                                                // onclick olayýný her seferinde tetikliyormuþ.
+                                                                                                // onclick olayını her seferinde tetikliyormuş.
         if (clickAction == null) clickAction = () => { ClickMethod(LevelNumber, GeneralLevelStage); };
         GetComponent<Button>().onClick.RemoveListener(clickAction);                         // her seferinde temizliyor.
         GetComponent<Button>().onClick.AddListener(clickAction); // tekrar
@@ -137,7 +137,7 @@ public class LevelProperties : MonoBehaviour
     {
         if (star != 0)
         {
-            if (levelStage > 1) // Ýlk stage hariç diðerlerini gizliyorum.
+            if (levelStage > 1) // İlk stage hariç diğerlerini gizliyorum.
             {
                 stageController.CloseNextStageInfoText(levelStage);
 

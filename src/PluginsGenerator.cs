@@ -100,7 +100,7 @@ public class PluginsGenerator : MonoBehaviour {
 		}
 	}
 
-	// Ýlk olarak bizi ortadaki butonun arka plan keyfiyatýný düzenleyecek olan SlidingBG dosyasýný yaratýyoruz.
+	// İlk olarak bizi ortadaki butonun arka plan keyfiyatını düzenleyecek olan SlidingBG dosyasını yaratıyoruz.
 	void CreatSliding(){
 		GameObject copyedObject = Instantiate (prefabSlidingBG);
 		copyedObject.name = "transientButtonSliding";
@@ -109,7 +109,7 @@ public class PluginsGenerator : MonoBehaviour {
 		copyedObject.transform.SetParent (transform, false);
 	}
 
-	// Liderboard oluþturuyoruz.
+	// Liderboard oluşturuyoruz.
 	void CreatLeaderboard(){
 
 		GameObject copyedObject = Instantiate (prefabLeaderboard);
@@ -122,7 +122,7 @@ public class PluginsGenerator : MonoBehaviour {
 			LeaderBoard ();
 		});
 	}
-	// Achievement Oluþturuyoruz
+	// Achievement Oluşturuyoruz
 	void CreatAchievement(){
 
 		GameObject copyedObject = Instantiate (prefabAchievement);
@@ -135,7 +135,7 @@ public class PluginsGenerator : MonoBehaviour {
 			Achievement ();
 		});
 	}
-	// RateUs Oluþturuyoruz
+	// RateUs Oluşturuyoruz
 	void CreatRateUs(){
 
 		GameObject copyedObject = Instantiate (prefabRateUs);

@@ -2,14 +2,14 @@ using UnityEngine;
 using UnityEngine.UI;
 
 public class ScoreStar : MonoBehaviour {
-// Kelime içindeki skoru hesaplayan ve oluþan skorlara göre yýldýz ve text barýný ayarlayacak olan scriptimiz.
+// Kelime içindeki skoru hesaplayan ve oluşan skorlara göre yıldız ve text barını ayarlayacak olan scriptimiz.
 	static ScoreStar instance;
 
-	public Image starSlot1; //kelimenin yanýndaki yýldýza eriþmek için
+	public Image starSlot1; //kelimenin yanındaki yıldıza erişmek için
 	public Image starSlot2;
 	public Image starSlot3;
-	public Sprite slotImage; //boþ yýldýz slotu
-	public Sprite starImage; //yýldýz
+	public Sprite slotImage; //boş yıldız slotu
+	public Sprite starImage; //yıldız
 
 	static internal ScoreStar Instance{
 		get{
@@ -26,14 +26,14 @@ public class ScoreStar : MonoBehaviour {
 		}
 	}	
 
-	// Kelime altýna atanmýþ skor miktarýna göre "X kelimeden yanlýþ yerleþtirdiniz" text i caktivatýný ayarladýðýmýz fonksiyon
+	// Kelime altına atanmış skor miktarına göre "X kelimeden yanlış yerleştirdiniz" text i caktivatını ayarladığımız fonksiyon
 	internal void OpenScoreText(){
 		UIManager.Instance.ScoreText.gameObject.SetActive (true);
 		starSlot1.gameObject.SetActive (false);
 		starSlot2.gameObject.SetActive (false);
 		starSlot3.gameObject.SetActive (false);
 	}
-	//Kelime altýna atanmýþ skor miktarýna göre "Star barýný" caktivatýný ayarladýðýmýz fonksiyon
+	//Kelime altına atanmış skor miktarına göre "Star barını" caktivatını ayarladığımız fonksiyon
 	internal void OpenStarImages(){
 		UIManager.Instance.ScoreText.gameObject.SetActive (false);
 		foreach (Image slot in new Image[] { starSlot1, starSlot2, starSlot3 }) {

@@ -44,7 +44,7 @@ public class SoundManager : MonoBehaviour {
 	}
 	void Start(){
 		
-		//SýfýrdanstartlarkenSesAcýk
+		//SıfırdanstartlarkenSesAcık
 		if (ObscuredPrefs.GetInt("gameSound", 1) == 1) {
 			AudioListener.volume = 1f;
 		} else {

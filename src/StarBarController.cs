@@ -6,8 +6,8 @@ public class StarBarController : WordBehaviour {
 
 	public Image fill; // star fill
 
-	public Sprite emptyStar, emptyStarTwo,emptyStarThree,fullStar,fullStarTwo,fullStarThree; // gýyrýmlar
-	public Image[] images; // gýyrým için images
+	public Sprite emptyStar, emptyStarTwo,emptyStarThree,fullStar,fullStarTwo,fullStarThree; // gıyrımlar
+	public Image[] images; // gıyrım için images
 	public float fillAmountPerValue; // starbar fill
 	public float fillAmountValue; // starbar
 
@@ -37,7 +37,7 @@ public class StarBarController : WordBehaviour {
 	public void SetStarBar (int[] starQuests) {
 
 
-		//Sýfýrlama Ýþlemleri
+		//Sıfırlama İşlemleri
 		foreach (Image image in images) {
 			image.sprite = null;
 			image.GetComponent<RectTransform > ().sizeDelta = new Vector2(2,37);
@@ -61,19 +61,19 @@ public class StarBarController : WordBehaviour {
 			images [i - 1].GetComponent<RectTransform> ().sizeDelta = new Vector2(2,24);
 			images [i - 1].transform.GetChild (0).gameObject.SetActive (true);
 			// If two thresholds are equal, only the first matching branch styles that marker.
-			if (i == starQuests[0]) { // sadece 1 yýldýz
+			if (i == starQuests[0]) { // sadece 1 yıldız
 				images [i - 1].sprite = emptyStar;
 				images [i - 1].GetComponent<RectTransform> ().anchoredPosition= new Vector2(images[i-1].GetComponent<RectTransform>().anchoredPosition.x - 19,3);
 				images [i - 1].GetComponent<RectTransform> ().sizeDelta = new Vector2(30,30);
 				images[i-1].GetComponentInChildren<Text>().gameObject.SetActive(false);
 			}
-			else if (i == starQuests[1]) { // sadece 2 yýldýz
+			else if (i == starQuests[1]) { // sadece 2 yıldız
 				images [i - 1].sprite = emptyStarTwo;
 				images [i - 1].GetComponent<RectTransform> ().anchoredPosition= new Vector2(images[i-1].GetComponent<RectTransform>().anchoredPosition.x - 38,0);
 				images [i - 1].GetComponent<RectTransform> ().sizeDelta = new Vector2(60,30);
 				images[i-1].GetComponentInChildren<Text>().gameObject.SetActive(false);
 			}
-			else if (i == starQuests[2]) { // sadece 3 yýldýz
+			else if (i == starQuests[2]) { // sadece 3 yıldız
 				images [i - 1].sprite = emptyStarThree;
 				images [i - 1].GetComponent<RectTransform> ().anchoredPosition= new Vector2(images[i-1].GetComponent<RectTransform>().anchoredPosition.x - 59,0);
 				images [i - 1].GetComponent<RectTransform> ().sizeDelta = new Vector2(60,45);
